@@ -1,92 +1,111 @@
-/*
- * Starting page that lists the three networks and routes a tap to the sign-in page, passing the
- * network as a query value. LinkedIn and Twitter first check the trial licence, and in trial mode
- * they offer the store page instead of navigating. The list selection is cleared after every tap
- * so that the same entry can be picked again.
- */
-using Microsoft.Phone.Controls;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Microsoft.Phone.Controls;
+using SocialNetworkApp.HelpersLibrary;
+using System.Windows.Navigation;
 
 namespace SocialNetworkApp
 {
-    public partial class ChooseSocial : PhoneApplicationPage
+    public partial class MainPage : PhoneApplicationPage
     {
-        public ChooseSocial()
+        public MainPage()
         {
             InitializeComponent();
+            ResetApplication();
         }
 
-        public void ShowMarketplace()
-        {
-            // OK opens the store detail page; Cancel just closes the box and leaves the user on
-            // the list.
-            var messageBoxResult = MessageBox.Show("This option is only available in the unlocked version",
-                "Not available", MessageBoxButton.OKCancel);
+        #region EVENTS
 
-            if (messageBoxResult == MessageBoxResult.OK)
+        private void btnAddConnection_Click(object sender, RoutedEventArgs e)
+        {
+            // goto page channels
+            NavigationService.Navigate(new Uri("/ChooseSocial.xaml", UriKind.Relative));
+        }
+
+        private void btnDeleteConnection_Click(object sender, RoutedEventArgs e)
+        {
+            // Clear isolated storage
+            Settings.FacebookOAuthAppSettings = null;
+            Settings.LinkedinOAuthAppSettings = null;
+            Settings.TwitterOAuthAppSettings = null;
+            MessageBox.Show("All profiles have been deleted");
+            ResetApplication();
+        }
+        
+        private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void btnDeleteFacebook_Click(object sender, RoutedEventArgs e)
+        {
+            Settings.FacebookOAuthAppSettings = null;
+            panoFacebook.Visibility = Visibility.Collapsed;
+            btnDeleteFacebook.Visibility = Visibility.Collapsed;
+            MessageBox.Show("Your profile has been deleted");
+            ResetApplication();
+        }
+
+        private void btnDeleteLinkedin_Click(object sender, RoutedEventArgs e)
+        {
+            Settings.LinkedinOAuthAppSettings = null;
+            panoLinkedin.Visibility = Visibility.Collapsed;
+            btnDeleteLinkedin.Visibility = Visibility.Collapsed;
+            MessageBox.Show("Your profile has been deleted");
+            ResetApplication();
+        }
+
+        private void btnDeleteTwitter_Click(object sender, RoutedEventArgs e)
+        {
+            Settings.TwitterOAuthAppSettings = null;
+            panoTwitter.Visibility = Visibility.Collapsed;
+            btnDeleteTwitter.Visibility = Visibility.Collapsed;
+            MessageBox.Show("Your profile has been deleted");
+            ResetApplication();
+        }
+
+        /// <summary>
+        /// hides the panels of the networks that are not connected
+        /// </summary>
+        private void ResetApplication()
+        {
+            bool isFacebook = true;
+            bool isTwitter = true;
+            bool isLinkedin = true;
+
+            if (Settings.FacebookOAuthAppSettings == null)
             {
-                var marketPlaceDetailTask = new Microsoft.Phone.Tasks.MarketplaceDetailTask();
-                marketPlaceDetailTask.Show();
+                panoFacebook.Visibility = Visibility.Collapsed;
+                btnDeleteFacebook.Visibility = Visibility.Collapsed;
+                isFacebook = false;
+            }
+
+            if (Settings.LinkedinOAuthAppSettings == null)
+            {
+                panoLinkedin.Visibility = Visibility.Collapsed;
+                btnDeleteLinkedin.Visibility = Visibility.Collapsed;
+                isLinkedin = false;
+            }
+
+            if (Settings.TwitterOAuthAppSettings == null)
+            {
+                panoTwitter.Visibility = Visibility.Collapsed;
+                btnDeleteTwitter.Visibility = Visibility.Collapsed;
+                isTwitter = false;
+            }
+
+            if (isFacebook == false && isLinkedin == false && isTwitter == false)
+            {
+                panoUpdate.Visibility = Visibility.Collapsed;
             }
         }
 
-        private void ListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void btnAbout_Click(object sender, RoutedEventArgs e)
         {
-            // Clearing the selection below raises this handler again with -1, and this check ends
-            // that second call.
-            if (this.listSocial.SelectedIndex != -1)
-            {
-                Uri link = null;
-
-                // The cast requires the enum's values to follow the list order in the page markup:
-                // Facebook 0, LinkedIn 1, Twitter 2. Tapping LinkedIn gives index 1 and takes the
-                // LinkedIn case.
-                switch ((HelpersLibrary.Social)this.listSocial.SelectedIndex)
-                {
-                    case HelpersLibrary.Social.Facebook:
-                        link = new Uri("/SignIn.xaml?social=Facebook", UriKind.Relative);
-                        break;
-
-                    case HelpersLibrary.Social.Linkedin:
-                        //if Licence == trial
-                        if (ApplicationLicence.IsTrial)
-                        {
-                            ShowMarketplace();
-                        }
-                        else
-                        {
-                            link = new Uri("/SignIn.xaml?social=LinkedIn", UriKind.Relative);
-                        }
-                        break;
-
-                    case HelpersLibrary.Social.Twitter:
-                        //if Licence == trial
-                        if (ApplicationLicence.IsTrial)
-                        {
-                            ShowMarketplace();
-                        }
-                        else
-                        {
-                            link = new Uri("/SignIn.xaml?social=Twitter", UriKind.Relative);
-                        }
-                        break;
-
-                    default:
-                        // Reached for any index without a case, before the selection has been
-                        // cleared.
-                        throw new Exception("You need to choose a valid social network");
-                }
-
-                listSocial.SelectedIndex = -1;
-
-                // Stays null when the trial box was shown, so no navigation happens in that case.
-                if (link != null)
-                {
-                    NavigationService.Navigate(link);
-                }
-            }
+            NavigationService.Navigate(new Uri("/About.xaml", UriKind.Relative));
         }
+        #endregion EVENTS
     }
 }
