@@ -39,14 +39,14 @@ namespace SocialNetworkApp.ViewModels.Linkedin
         private const string StatusUpdate = "STAT";
 
         /// <summary>
-        /// Returns one entry per recognised update. A null Items collection yields a single
-        /// EmptyEntity so the list still shows a placeholder, while an empty but non-null
-        /// collection yields an empty list.
+        /// Returns one entry per recognised update. An answer without updates yields a single
+        /// EmptyEntity so the list still shows a placeholder; XmlSerializer gives it an empty
+        /// Items collection rather than a null one.
         /// </summary>
         public static List<IUpdateEntity> ExtractUpdate(UpdateList updates)
         {
             var feeds = new List<IUpdateEntity>();
-            if (updates.Items != null) {
+            if (updates.Items != null && updates.Items.Count > 0) {
                 IUpdateEntity item;
                 foreach (UpdateType update in updates.Items) {
                     // Reset on every pass so that an unrecognised code cannot add the entry built
