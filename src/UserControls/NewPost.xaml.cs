@@ -97,8 +97,9 @@ namespace SocialNetworkApp.UserControls
             {
                 var twtOAuth = HelpersLibrary.Settings.TwitterOAuthAppSettings;
 
-                // The message fills the {0} slot of the status URL format.
-                var sUrlPost = string.Format(twtOAuth.StatusUpdateUrl, tbNewPost.Text);
+                // The message, URL-encoded so that &, # or + stay in it, fills the {0} slot of the
+                // status URL format.
+                var sUrlPost = string.Format(twtOAuth.StatusUpdateUrl, Uri.EscapeDataString(tbNewPost.Text));
                 OAuthCore.OAuth.GetProtectedResource(sUrlPost, "POST", twtOAuth.ConsumerKey, 
                                                                        twtOAuth.ConsumerSecret,
                                                                        twtOAuth.Token, 
