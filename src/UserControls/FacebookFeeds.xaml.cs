@@ -217,6 +217,8 @@ namespace SocialNetworkApp.UserControls
         {
             if (commentaire == true)
             {
+                commentaire = false;
+                Feed selected = (Feed)lbUpdates.SelectedItem;
                 OAuth.GetProtectedResource(UserFeedUrl, "GET", FacebookSettings.Token, (obj, args) =>
                 {
                     if (args.IsError)
@@ -239,8 +241,7 @@ namespace SocialNetworkApp.UserControls
                     Dispatcher.BeginInvoke(() =>
                     {
                         // navigate to comments page
-                        statut = fbFeeds[lbUpdates.SelectedIndex].ID;
-                        commentaire = false;
+                        statut = selected.ID;
                         Page currentpage = GetDependencyObjectFromVisualTree(this, typeof(System.Windows.Controls.Page)) as System.Windows.Controls.Page;
                         currentpage.NavigationService.Navigate(new Uri("/CommentsFacebook.xaml?statut=" + statut, UriKind.Relative));
                     });
@@ -267,6 +268,9 @@ namespace SocialNetworkApp.UserControls
         private void TextBlock_MouseLeftButtonUp_1(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             commentaire = true;
+            // a post that is already selected raises no SelectionChanged
+            if (((FrameworkElement)sender).DataContext == lbUpdates.SelectedItem)
+                lbUpdates_SelectionChanged(lbUpdates, null);
         }
         #endregion Statut
         #endregion AccountInfos
