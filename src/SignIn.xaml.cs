@@ -376,6 +376,7 @@ namespace SocialNetworkApp
             if (e.Uri.ToString().StartsWith("http://www.google.fr/"))
             {
                 HideBrowser();
+                webBrowser.Navigated -= new EventHandler<NavigationEventArgs>(webBrowser_Navigated);
 
                 try
                 {
@@ -405,8 +406,6 @@ namespace SocialNetworkApp
         {
             webBrowser.Visibility = Visibility.Visible;
             ProgressBar.Visibility = Visibility.Collapsed;
-
-            webBrowser.Navigated -= new EventHandler<NavigationEventArgs>(webBrowser_Navigated);
         }
 
         private void HideBrowser()

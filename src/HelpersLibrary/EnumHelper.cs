@@ -18,6 +18,8 @@ namespace SocialNetworkApp.HelpersLibrary
         public static string GetDescription(Enum value)
         {
             FieldInfo field = value.GetType().GetField(value.ToString());
+            if (field == null)
+                return value.ToString();
 
             DescriptionAttribute[] attributes =
                 (DescriptionAttribute[])field.GetCustomAttributes(typeof(DescriptionAttribute), false);
