@@ -173,8 +173,8 @@ namespace SocialNetworkApp.UserControls
                     {
                         // set user statut
                         tbUserStatus.Text = fbFeeds[0].Message;
-                        DateTime dateFeedConverter= Convert.ToDateTime(fbFeeds[0].Updated_time);
-                        tbCurrentStatusTimestamp.Text = String.Format("{0:dd/MM/yyyy HH:mm:ss}",dateFeedConverter);
+                        DateTime updatedTime = Convert.ToDateTime(fbFeeds[0].Updated_time);
+                        tbCurrentStatusTimestamp.Text = String.Format("{0:dd/MM/yyyy HH:mm:ss}", updatedTime);
                     });
             });
         }

@@ -113,9 +113,8 @@ namespace SocialNetworkApp.UserControls
 							// When there is no status, the timestamp row shows the device's
 							// current time instead.
 							tbUserStatus.Text = "No update";
-							var dt2 = new System.DateTime(1970, 1, 1, 0, 0, 0);
-							dt2 = System.DateTime.Now;
-							tbCurrentStatusTimestamp.Text = dt2.ToShortDateString() + " " + dt2.ToShortTimeString();
+							var now = System.DateTime.Now;
+							tbCurrentStatusTimestamp.Text = now.ToShortDateString() + " " + now.ToShortTimeString();
 						}
 					});
 				}

@@ -50,9 +50,9 @@ namespace SocialNetworkApp.UserControls
             {
                 var fbOAuth = HelpersLibrary.Settings.FacebookOAuthAppSettings;
 
-                var tt = new Entities.Facebook.Post();
+                var post = new Entities.Facebook.Post();
                 // Post builds the form body from this message and the user's token.
-                tt.TheMessage = tbNewPost.Text;
+                post.TheMessage = tbNewPost.Text;
 
                 var client = new WebClient();
                 client.UploadStringCompleted += (obj, args) =>
@@ -65,7 +65,7 @@ namespace SocialNetworkApp.UserControls
                 client.UploadStringAsync(
                     new Uri(fbOAuth.PostUpdateUrl),
                     "POST",
-                    tt.GetPostParameters(fbOAuth.Token));
+                    post.GetPostParameters(fbOAuth.Token));
             }
 
             #endregion //facebook post

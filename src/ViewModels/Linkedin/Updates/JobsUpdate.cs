@@ -15,10 +15,10 @@ namespace SocialNetworkApp.ViewModels.Linkedin.Updates
 
         public void FillInformations(Entities.Linkedin.Update update)
         {
-            var tt = HelpersLibrary.Helpers.ConvertToDatetime(update.Timestamp);
+            var time = HelpersLibrary.Helpers.ConvertToDatetime(update.Timestamp);
             // Short date and time patterns follow the phone's current culture, so the same
             // timestamp reads differently across languages.
-            this.Timestamp = tt.ToShortDateString() + " " + tt.ToShortTimeString();
+            this.Timestamp = time.ToShortDateString() + " " + time.ToShortTimeString();
         }
     }
 }
