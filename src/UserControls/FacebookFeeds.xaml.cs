@@ -16,7 +16,7 @@ namespace SocialNetworkApp.UserControls
     public partial class FacebookFeeds : UserControl
     {
         bool commentaire=false;
-        bool flag = false;
+        bool errorShown = false;
         string statut;
 
         #region Settings
@@ -114,7 +114,7 @@ namespace SocialNetworkApp.UserControls
             {
                 if (args.IsError)
                 {
-                    if (flag==false)
+                    if (errorShown==false)
                     {
                         // show error
                         Dispatcher.BeginInvoke(() =>
@@ -122,7 +122,7 @@ namespace SocialNetworkApp.UserControls
                             MessageBox.Show(args.Error.Message, "Facebook", MessageBoxButton.OK);
                         });
                     }
-                    flag = true;
+                    errorShown = true;
                     return;
                 }
 
@@ -151,7 +151,7 @@ namespace SocialNetworkApp.UserControls
             {
                 if (args.IsError)
                 {
-                    if (flag == false)
+                    if (errorShown == false)
                     {
                         // show error
                         Dispatcher.BeginInvoke(() =>
@@ -159,7 +159,7 @@ namespace SocialNetworkApp.UserControls
                             MessageBox.Show(args.Error.Message, "Facebook", MessageBoxButton.OK);
                         });
                     }
-                    flag = true;
+                    errorShown = true;
                     return;
                 }
                 // statuses are returned as JSON, so deserialize
@@ -188,7 +188,7 @@ namespace SocialNetworkApp.UserControls
             {
                 if (args.IsError)
                 {
-                    if (flag == false)
+                    if (errorShown == false)
                     {
                         // show error
                         Dispatcher.BeginInvoke(() =>
@@ -196,7 +196,7 @@ namespace SocialNetworkApp.UserControls
                             MessageBox.Show(args.Error.Message, "Facebook", MessageBoxButton.OK);
                         });
                     }
-                    flag = true;
+                    errorShown = true;
                     return;
                 }
                 //deserializing feedlist
@@ -223,7 +223,7 @@ namespace SocialNetworkApp.UserControls
                 {
                     if (args.IsError)
                     {
-                        if (flag == false)
+                        if (errorShown == false)
                         {
                             // show error
                             Dispatcher.BeginInvoke(() =>
@@ -231,7 +231,7 @@ namespace SocialNetworkApp.UserControls
                                 MessageBox.Show(args.Error.Message, "Facebook", MessageBoxButton.OK);
                             });
                         }
-                        flag = true;
+                        errorShown = true;
                         return;
                     }
                     //deserializing feedlist

@@ -55,7 +55,7 @@ namespace SocialNetworkApp.UserControls
 		/// Set by whichever callback first reports an error. After that, further errors are
 		/// dropped, so a failure in both requests shows only one message box.
 		/// </summary>
-		private bool flag;
+		private bool errorShown;
 
 		/// <summary>
 		/// Gets the linkedin OAuth App settings.
@@ -77,14 +77,14 @@ namespace SocialNetworkApp.UserControls
 		{
 			OAuth.GetProtectedResource(Urls.UserProfileUrl, "GET", LinkedinSettings.ConsumerKey, LinkedinSettings.ConsumerSecret, LinkedinSettings.Token, LinkedinSettings.TokenSecret, (obj, args) => {
 				if (args.IsError) {
-					if (!flag) {
+					if (!errorShown) {
 						// Control and message box calls are posted to the UI thread through the
 						// Dispatcher, because Silverlight elements may only be touched there.
 						Dispatcher.BeginInvoke(() => {
 							MessageBox.Show(args.Error.Message, "Linkedin", MessageBoxButton.OK);
 						});
 					}
-					flag = true;
+					errorShown = true;
 				}
 				else {
 					var person = XmlStringSerializer.Deserialize<Person>(args.Response);
@@ -130,13 +130,13 @@ namespace SocialNetworkApp.UserControls
                                        LinkedinSettings.TokenSecret, (obj, args) => {
                                            if (args.IsError)
                                            {
-                                               if (!flag)
+                                               if (!errorShown)
                                                {
                                                    Dispatcher.BeginInvoke(() => {
                                                        MessageBox.Show(args.Error.Message, "Linkedin", MessageBoxButton.OK);
                                                    });
                                                }
-                                               flag = true;
+                                               errorShown = true;
                                                // Returning here keeps the error path from trying to
                                                // deserialize a failed response.
                                                return;

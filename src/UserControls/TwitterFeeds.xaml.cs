@@ -18,7 +18,7 @@ namespace SocialNetworkApp.UserControls
 {
     public partial class TwitterFeeds : UserControl
     {
-        private bool flag = false;
+        private bool errorShown = false;
         private TwitterOAuth TwitterSettings
         {
             get { return Settings.TwitterOAuthAppSettings; }
@@ -120,12 +120,12 @@ namespace SocialNetworkApp.UserControls
                                             {
                                                 if (args.IsError)
                                                 {
-                                                    if (!flag)
+                                                    if (!errorShown)
                                                     {
                                                         Dispatcher.BeginInvoke(() =>
                                                             MessageBox.Show(args.Error.Message, "Twitter", MessageBoxButton.OK));
                                                     }
-                                                    flag = true;
+                                                    errorShown = true;
 
                                                     return;
                                                 }
@@ -173,12 +173,12 @@ namespace SocialNetworkApp.UserControls
                                             {
                                                 if (args.IsError)
                                                 {
-                                                    if (!flag)
+                                                    if (!errorShown)
                                                     {
                                                         Dispatcher.BeginInvoke(() =>
                                                             MessageBox.Show(args.Error.Message, "Twitter", MessageBoxButton.OK));
                                                     }
-                                                    flag = true;
+                                                    errorShown = true;
 
                                                     return;
                                                 }
@@ -214,12 +214,12 @@ namespace SocialNetworkApp.UserControls
                                             {
                                                 if (args.IsError)
                                                 {
-                                                    if (!flag)
+                                                    if (!errorShown)
                                                     {
                                                         Dispatcher.BeginInvoke(() =>
                                                             MessageBox.Show(args.Error.Message, "Twitter", MessageBoxButton.OK));
                                                     }
-                                                    flag = true;
+                                                    errorShown = true;
 
                                                     return;
                                                 }
