@@ -59,7 +59,7 @@ namespace SocialNetworkApp.UserControls
         {
             get
             {
-                return string.Format("http://api.twitter.com/1/statuses/user_timeline.xml");
+                return "http://api.twitter.com/1/statuses/user_timeline.xml";
             }
         }
 
@@ -71,7 +71,7 @@ namespace SocialNetworkApp.UserControls
         {
             get
             {
-                return string.Format("http://api.twitter.com/1/statuses/home_timeline.xml");
+                return "http://api.twitter.com/1/statuses/home_timeline.xml";
             }
         }
 
@@ -83,7 +83,7 @@ namespace SocialNetworkApp.UserControls
         {
             get
             {
-                return string.Format("http://api.twitter.com/1/users/profile_image/twitter.xml?size=bigger");
+                return "http://api.twitter.com/1/users/profile_image/twitter.xml?size=bigger";
             }
         }
 
@@ -100,9 +100,7 @@ namespace SocialNetworkApp.UserControls
             string year = date.Substring(25, 5).Trim();
 
             string parsed = string.Format("{0}-{1}-{2} {3}", day, month, year, hms);
-            DateTime dt = DateTime.Parse(parsed);
-
-            return dt;
+            return DateTime.Parse(parsed);
         }
 
 
@@ -141,12 +139,12 @@ namespace SocialNetworkApp.UserControls
                                                                 {
                                                                     if (isFirst)
                                                                     {
-                                                                        tbUserStatus.Text = resultSet.Element("text").Value.ToString();
+                                                                        tbUserStatus.Text = resultSet.Element("text").Value;
                                                                         DateTime created_at = ParseDateTime(resultSet.Element("created_at").Value);
                                                                         tbCurrentStatusTimestamp.Text = string.Format("{0:dd/MM/yyyy HH:mm:ss}", created_at);
 
-                                                                        tbUserName.Text = resultSet.Element("user").Element("name").Value.ToString();
-                                                                        imgProfile.Source = new BitmapImage(new Uri(resultSet.Element("user").Element("profile_image_url").Value.ToString()));
+                                                                        tbUserName.Text = resultSet.Element("user").Element("name").Value;
+                                                                        imgProfile.Source = new BitmapImage(new Uri(resultSet.Element("user").Element("profile_image_url").Value));
                                                                         
                                                                         isFirst = false;
                                                                     }
@@ -190,7 +188,7 @@ namespace SocialNetworkApp.UserControls
                                                             {
                                                                 foreach (var resultSet in xmlTweets.Descendants("status"))
                                                                 {
-                                                                    imgProfile.Source = new BitmapImage(new Uri(resultSet.Element("user").Element("profile_image_url").Value.ToString()));
+                                                                    imgProfile.Source = new BitmapImage(new Uri(resultSet.Element("user").Element("profile_image_url").Value));
                                                                 }
 
 
@@ -225,27 +223,26 @@ namespace SocialNetworkApp.UserControls
                                                 }
 
                                                 XElement xmlTweets = XElement.Parse(args.Response);
-                                                var ListItem = new List<TwitterItem>();
+                                                var items = new List<TwitterItem>();
                                                 TwitterItem resultItem;
 
                                                 foreach (var resultSet in xmlTweets.Descendants("status"))
                                                 {
                                                     resultItem = new TwitterItem();
-                                                    resultItem.UserName = resultSet.Element("user").Element("screen_name").Value.ToString();
-                                                    resultItem.ImageSource = resultSet.Element("user").Element("profile_image_url").Value.ToString();
-                                                    resultItem.Message = resultSet.Element("text").Value.ToString();
-                                                    resultItem.Name = resultSet.Element("user").Element("name").Value.ToString();
+                                                    resultItem.UserName = resultSet.Element("user").Element("screen_name").Value;
+                                                    resultItem.ImageSource = resultSet.Element("user").Element("profile_image_url").Value;
+                                                    resultItem.Message = resultSet.Element("text").Value;
+                                                    resultItem.Name = resultSet.Element("user").Element("name").Value;
                                                     DateTime created_at = ParseDateTime(resultSet.Element("created_at").Value);
                                                     resultItem.CreatedTime = string.Format("{0:dd/MM/yyyy HH:mm:ss}", created_at);
                                                   
-                                                    ListItem.Add(resultItem);
+                                                    items.Add(resultItem);
                                                 }
 
                                                 base.Dispatcher.BeginInvoke(
                                                             () =>
                                                             {
-                                                                var resultsArray = ListItem.ToArray();
-                                                                lb.ItemsSource = resultsArray;
+                                                                lbUpdates.ItemsSource = items.ToArray();
                                                             });
 
 
