@@ -24,13 +24,13 @@ namespace SocialNetworkApp.Entities.Facebook
         private string m_strType;
         private string m_strDescription;
         private string m_strName;
-        private Properties[] m_strproperties;
+        private Properties[] m_aProperties;
         private string m_strCaption;
         private string m_strpicture;
         private string m_strCreated_time;
         private string m_strUpdated_time;
-        private NbrLikes m_strlikes;
-        private NbrComments m_strComments;
+        private NbrLikes m_nbrLikes;
+        private NbrComments m_nbrComments;
 
         [DataMember(Name = "id")]
         public string ID
@@ -104,8 +104,8 @@ namespace SocialNetworkApp.Entities.Facebook
         [DataMember(Name = "properties")]
         public Properties[] Properties
         {
-            get { return m_strproperties; }
-            set { m_strproperties = value; }
+            get { return m_aProperties; }
+            set { m_aProperties = value; }
         }
         [DataMember(Name = "caption")]
         public string Caption
@@ -143,14 +143,14 @@ namespace SocialNetworkApp.Entities.Facebook
         [DataMember(Name = "likes")]
         public NbrLikes likes
         {
-            get { return m_strlikes; }
-            set { m_strlikes = value; }
+            get { return m_nbrLikes; }
+            set { m_nbrLikes = value; }
         }
         [DataMember(Name = "comments")]
         public NbrComments Comments
         {
-            get { return m_strComments; }
-            set { m_strComments = value; }
+            get { return m_nbrComments; }
+            set { m_nbrComments = value; }
         }
     }
 }
