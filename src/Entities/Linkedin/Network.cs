@@ -23,7 +23,7 @@ namespace SocialNetworkApp.Entities.Linkedin
         /// </summary>
         [XmlArray("network-stats")]
         [XmlArrayItem("property")]
-        public global::System.Collections.ObjectModel.Collection<NetworkStatsProperty> NetworkStats { get; set; }
+        public Collection<NetworkStatsProperty> NetworkStats { get; set; }
 
         /// <summary>
         /// Gets or sets the most recent LinkedIn update

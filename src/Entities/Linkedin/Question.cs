@@ -41,14 +41,14 @@ namespace SocialNetworkApp.Entities.Linkedin
         /// </summary>
         [XmlArray("question-categories")]
         [XmlArrayItem("question-category")]
-        public global::System.Collections.ObjectModel.Collection<QuestionCategory> QuestionCategories { get; set; }
+        public Collection<QuestionCategory> QuestionCategories { get; set; }
 
         /// <summary>
         /// Gets or sets the LinkedIn question answers
         /// </summary>
         [XmlArray("answers")]
         [XmlArrayItem("answer")]
-        public global::System.Collections.ObjectModel.Collection<Answer> Answers { get; set; }
+        public Collection<Answer> Answers { get; set; }
 
         /// <summary>
         /// Gets or sets the URL to the LinkedIn question
