@@ -1,4 +1,4 @@
-// Jobs 8 to 11: the answers that the Facebook, LinkedIn and Twitter panels and the Facebook
+// The answers that the Facebook, LinkedIn and Twitter panels and the Facebook
 // comments page read.
 using System.Globalization;
 using System.Linq;

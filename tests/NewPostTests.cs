@@ -1,4 +1,4 @@
-// Job 12: one status sent to Facebook, LinkedIn and Twitter.
+// One status sent to Facebook, LinkedIn and Twitter.
 using System;
 using System.Linq;
 using System.Net;

@@ -1,4 +1,4 @@
-// Jobs 1 to 6: the saved profiles, the network list and the licence, and the sign-in to each
+// The saved profiles, the network list and the licence, and the sign-in to each
 // network through OAuth.
 using System;
 using System.Collections.Generic;
